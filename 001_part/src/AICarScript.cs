@@ -102,7 +102,7 @@ public class AICarScript : MonoBehaviour
 
     public void Move() {
         // Speed is taken from the rear-left wheel only.
-        currentSpeed = 2 * 22 / 7 * wheelRL.radius * wheelRL.rpm * 60 / 1000;
+        currentSpeed = 2 * 22.0F / 7 * wheelRL.radius * wheelRL.rpm * 60 / 1000;
         currentSpeed = Mathf.Round(currentSpeed);
 
         // While inSector is true neither branch runs, so the last torques set stay in place.

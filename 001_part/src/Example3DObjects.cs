@@ -132,6 +132,7 @@ public class Example3DObjects : MonoBehaviour
 				if (hit.collider.gameObject.name == "BuySLR")
 				{
 					BuySLR = true;
+					BuyHummer = false;
 					Buy = true;
 					Debug.Log("User tapped on game object " + hit.collider.gameObject.name);
 				}
@@ -139,6 +140,7 @@ public class Example3DObjects : MonoBehaviour
 				if (hit.collider.gameObject.name == "BuyHummer")
 				{
 					BuyHummer = true;
+					BuySLR = false;
 					Buy = true;
 					Debug.Log("User tapped on game object " + hit.collider.gameObject.name);
 				}
