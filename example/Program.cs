@@ -74,12 +74,10 @@ public static class Program
 				break;
 			case "set":
 				var (target, member) = Member(a[1], a[2]);
-				var type = member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;
-				var value = Parse(a[3], type);
 				if (member is FieldInfo field)
-					field.SetValue(target, value);
+					field.SetValue(target, Parse(a[3], field.FieldType));
 				else
-					((PropertyInfo)member).SetValue(target, value);
+					((PropertyInfo)member).SetValue(target, Parse(a[3], ((PropertyInfo)member).PropertyType));
 				break;
 			case "get":
 				if (a.Length == 2)
