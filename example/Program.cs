@@ -115,7 +115,7 @@ public static class Program
 	}
 
 	// The first object of that name, active or not.
-	static GameObject Find(string name) => PlayerLoop.objects.First(o => o.name == name);
+	public static GameObject Find(string name) => PlayerLoop.objects.First(o => o.name == name);
 
 	// B hits A: A's scripts get the collision, with B's collider and a contact point at B.
 	static void Collide(GameObject a, GameObject b) =>

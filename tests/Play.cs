@@ -26,7 +26,7 @@ static class Play
 			Program.Run(command);
 	}
 
-	public static GameObject Object(string name) => PlayerLoop.objects.First(o => o.name == name);
+	public static GameObject Object(string name) => Program.Find(name);
 	public static T Get<T>(string name) where T : Component => Object(name).GetComponent<T>();
 	public static bool Drew(string start) => GUI.drawn.Any(d => d.StartsWith(start));
 	public static int Printed(string line) => Output.ToString().Split('\n').Count(l => l.TrimEnd() == line);
