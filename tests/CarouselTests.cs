@@ -55,8 +55,9 @@ public class CarouselTests
 		Assert.Equal(1, Play.Printed("Handheld: activity indicator (Large) started"));
 		Play.Run("click 720 427");
 		Assert.Equal("CarSelection", Application.loadedLevelName);
+		// Held for five frames, Escape still steps back one scene only.
 		Play.Start("LevelSelection");
-		Play.Run("key Escape 1");
+		Play.Run("key Escape 5");
 		Assert.Equal("CarSelection", Application.loadedLevelName);
 	}
 

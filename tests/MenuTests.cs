@@ -85,6 +85,11 @@ public class MenuTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Control"));
 		Assert.True(Play.Drew("button 10 (628,206.4 "));
 		Assert.True(Play.Drew("button 9 (628,302.4 "));
+
+		// Music saved as off keeps the menu's music off from the start.
+		Play.Start("Menu", "Music=0");
+		Play.Run("wait 1");
+		Assert.False(Play.Get<AudioSource>("Menu").enabled);
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ public class CarSelection : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Escape and the button both load the previous scene in build order.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 				Application.LoadLevel (Application.loadedLevel - 1);
 		}
 	}

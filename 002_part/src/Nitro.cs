@@ -104,7 +104,8 @@ public class Nitro : MonoBehaviour{
 		// The negative height draws the bar upward from 60% of screen height, filling it at 100
 		// points.
 		GUI.DrawTexture(new Rect(Screen.width*0.051f,Screen.height*0.6f,Screen.width*0.013f,(Screen.height*0.198f)*(-NosPoints/100.0f)),NOSFuel);
-		alpha += fadeDir * fadeSpeed * Time.deltaTime;
+		if (Event.current.type == EventType.Repaint)
+			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 		alpha = Mathf.Clamp01(alpha);
 		
 		

@@ -167,6 +167,7 @@ public class StaticMenuScript : MonoBehaviour
 		{
 		case "Music" :
 			musicOn = result;
+			gameObject.GetComponent<AudioSource>().enabled = result;
 			break;
 		case "Sound" :
 			soundOn = result;

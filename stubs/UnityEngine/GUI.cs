@@ -21,6 +21,15 @@ namespace UnityEngine
 		public GUIStyle[] customStyles;
 	}
 
+	// OnGUI runs once a frame here, as the repaint pass.
+	public enum EventType { Repaint }
+
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUI
 	{
 		public static GUISkin skin;
