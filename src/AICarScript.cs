@@ -59,15 +59,13 @@ public class AICarScript : MonoBehaviour
     public void  GetPath() {
         // GetComponentsInChildren also returns pathGroup itself, so the loop skips it. Waypoints
         // are visited in hierarchy order.
-        UnityScript.Lang.Array tempPath = (UnityScript.Lang.Array)(pathGroup.GetComponentsInChildren(typeof(Transform)));
+        UnityScript.Lang.Array tempPath = pathGroup.GetComponentsInChildren(typeof(Transform));
         path = new UnityScript.Lang.Array();
 
         
-        var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(tempPath);
-        while (enumerator.MoveNext()) {
-            var temp = ((Transform)enumerator.Current);
-            if(temp != pathGroup.transform) {
-                path[path.length] = temp;
+        foreach (Transform waypoint in tempPath) {
+            if(waypoint != pathGroup.transform) {
+                path[path.length] = waypoint;
             }
         }
     }
@@ -84,11 +82,11 @@ public class AICarScript : MonoBehaviour
 
     public void GetSteer() {
         Transform targetPath = path[currentPathObj] as Transform;
-        Vector3 relativeVector = transform.InverseTransformPoint(new Vector3 (targetPath.position.x, targetPath.position.y, targetPath.position.z));
+        Vector3 relativeVector = transform.InverseTransformPoint(targetPath.position);
 
         // x over distance scales steering by how far the waypoint lies to the side. For example, x
         // 5 at distance 10 with maxSteer 15 gives 7.5 degrees.
-        float newSteer = (float)(maxSteer * (relativeVector.x / relativeVector.magnitude));
+        float newSteer = maxSteer * (relativeVector.x / relativeVector.magnitude);
         wheelFL.steerAngle = newSteer;
         wheelFR.steerAngle = newSteer;
 

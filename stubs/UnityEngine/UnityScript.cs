@@ -33,11 +33,6 @@ namespace UnityScript.Lang
 
 		public IEnumerator GetEnumerator() => items.GetEnumerator();
 	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object obj) => ((IEnumerable)obj).GetEnumerator();
-	}
 }
 
 namespace UnityEngine.UI
