@@ -100,7 +100,7 @@ public class Example3DObjects : MonoBehaviour
 		xDistFactor = 1/xDist;
 
 		if (!swipeCtrl)
-			swipeCtrl = (SwipeControl)gameObject.AddComponent(typeof(SwipeControl));
+			swipeCtrl = gameObject.AddComponent<SwipeControl>();
 		swipeCtrl.skipAutoSetup = true;
 		swipeCtrl.clickEdgeToSwitch = false;
 		swipeCtrl.SetMouseRect(new Rect(0, 0, Screen.width, Screen.height));

@@ -25,8 +25,8 @@ public class Switching : MonoBehaviour
 		        // Any collider entering hands the car to the player: scale back to 1, AI off,
 		        // CarControl on, main camera on.
 		        Car.transform.localScale = new Vector3(1,1,1);
-        ((AICarScript)Car.GetComponent(typeof(AICarScript))).enabled = false;
-        ((CarControl)Car.GetComponent(typeof(CarControl))).enabled = true;
+        Car.GetComponent<AICarScript>().enabled = false;
+        Car.GetComponent<CarControl>().enabled = true;
 
         MainCam.SetActive(true);
         Cam.SetActive(false);

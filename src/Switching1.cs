@@ -32,8 +32,8 @@ public class Switching1 : MonoBehaviour
         // Any collider entering hands the car to the AI at double scale and swaps to Cam.
         // Switching reverses this.
         Car.transform.localScale = new Vector3(2,2,2);
-        ((AICarScript)Car.GetComponent(typeof(AICarScript))).enabled = true;
-        ((CarControl)Car.GetComponent(typeof(CarControl))).enabled = false;
+        Car.GetComponent<AICarScript>().enabled = true;
+        Car.GetComponent<CarControl>().enabled = false;
         MainCam.SetActive(false);
         Cam.SetActive(true);
 

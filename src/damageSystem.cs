@@ -218,7 +218,7 @@ void Start () {
 			BoxCollider colliderBody=Body.AddComponent<BoxCollider>();
 
 			// Instantiate a detonator
-			Detonator Dscript = (Detonator)currentDetonator.GetComponent("Detonator");
+			Detonator Dscript = currentDetonator.GetComponent<Detonator>();
 			float spawnOffset = Dscript.size / 3.0f;
 			ContactPoint contact = new ContactPoint();
 			try {
@@ -234,7 +234,7 @@ void Start () {
 			GameObject newDet = (GameObject)Instantiate(currentDetonator, pos, Quaternion.identity);
 			
 			// Detail is set on the spawned copy, not on the prefab.
-			Dscript = (Detonator)newDet.GetComponent("Detonator");
+			Dscript = newDet.GetComponent<Detonator>();
 			Dscript.detail = detailLevel;
 			
 			// The copy is removed after explosionLife seconds, 10 by default.
