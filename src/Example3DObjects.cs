@@ -203,51 +203,51 @@ public class Example3DObjects : MonoBehaviour
 		{
 			if (Application.loadedLevelName == "LevelSelection")
 			{
-				var value0 = swipeCtrl.currentValue;
-				if (value0 == 0)
+				var slot = swipeCtrl.currentValue;
+				if (slot == 0)
 				{
 					Application.LoadLevel("Level1");
 					PlayerPrefs.SetInt("Loading", 1);
 					Debug.Log("Level load");
 				}
-				else if ((value0 == 1))
+				else if (slot == 1)
 				{
 					// Slot n opens only when key "Level" + n is 1, which means the previous level
 					// was cleared. Slot 0 always opens.
 					if (PlayerPrefs.GetInt("Level1") == 1)
 						Application.LoadLevel("Level2");
 				}
-				else if ((value0 == 2))
+				else if (slot == 2)
 				{
 					if (PlayerPrefs.GetInt("Level2") == 1)
 						Application.LoadLevel("Level3");
 				}
-				else if ((value0 == 3))
+				else if (slot == 3)
 				{
 					if (PlayerPrefs.GetInt("Level3") == 1)
 						Application.LoadLevel("Level4");
 				}
-				else if ((value0 == 4))
+				else if (slot == 4)
 				{
 					if (PlayerPrefs.GetInt("Level4") == 1)
 						Application.LoadLevel("Level5");
 				}
-				else if ((value0 == 5))
+				else if (slot == 5)
 				{
 					if (PlayerPrefs.GetInt("Level5") == 1)
 						Application.LoadLevel("Level6");
 				}
-				else if ((value0 == 6))
+				else if (slot == 6)
 				{
 					if (PlayerPrefs.GetInt("Level6") == 1)
 						Application.LoadLevel("Level7");
 				}
-				else if ((value0 == 7))
+				else if (slot == 7)
 				{
 					if (PlayerPrefs.GetInt("Level7") == 1)
 						Application.LoadLevel("Level8");
 				}
-				else if ((value0 == 8))
+				else if (slot == 8)
 				{
 					if (PlayerPrefs.GetInt("Level8") == 1)
 						Application.LoadLevel("Level9");
@@ -265,7 +265,7 @@ public class Example3DObjects : MonoBehaviour
 					Application.LoadLevel(Application.loadedLevel+1);
 				}
 
-				else if ((value == 1))
+				else if (value == 1)
 				{
 					PlayerPrefs.SetInt("Vehicle", 1);
 					Pricetxt.text = "2500";
@@ -274,7 +274,7 @@ public class Example3DObjects : MonoBehaviour
 						Application.LoadLevel(Application.loadedLevel+1);
 				}
 
-				else if ((value == 2))
+				else if (value == 2)
 				{
 					PlayerPrefs.SetInt("Vehicle", 2);
 					Pricetxt.text = "3500";
@@ -294,13 +294,13 @@ public class Example3DObjects : MonoBehaviour
 				{
 					if (Application.loadedLevelName == "LevelSelection")
 					{
-						var value0 = swipeCtrl.currentValue;
-						if (value0 == 0)
+						var slot = swipeCtrl.currentValue;
+						if (slot == 0)
 						{
 							Application.LoadLevel("Level1");
 							Load();
 						}
-						else if ((value0 == 1))
+						else if (slot == 1)
 						{
 							if (PlayerPrefs.GetInt("Level1") == 1)
 							{
@@ -308,7 +308,7 @@ public class Example3DObjects : MonoBehaviour
 								Load();
 							}
 						}
-						else if ((value0 == 2))
+						else if (slot == 2)
 						{
 							if (PlayerPrefs.GetInt("Level2") == 1)
 							{
@@ -316,7 +316,7 @@ public class Example3DObjects : MonoBehaviour
 								Load();
 							}
 						}
-						else if ((value0 == 3))
+						else if (slot == 3)
 						{
 							if (PlayerPrefs.GetInt("Level3") == 1)
 							{
@@ -324,7 +324,7 @@ public class Example3DObjects : MonoBehaviour
 								PlayerPrefs.SetInt("Loading", 1);
 							}
 						}
-						else if ((value0 == 4))
+						else if (slot == 4)
 						{
 							if (PlayerPrefs.GetInt("Level4") == 1)
 							{
@@ -332,7 +332,7 @@ public class Example3DObjects : MonoBehaviour
 								Load();
 							}
 						}
-						else if ((value0 == 5))
+						else if (slot == 5)
 						{
 							if (PlayerPrefs.GetInt("Level5") == 1)
 							{
@@ -340,7 +340,7 @@ public class Example3DObjects : MonoBehaviour
 								Load();
 							}
 						}
-						else if ((value0 == 6))
+						else if (slot == 6)
 						{
 							if (PlayerPrefs.GetInt("Level6") == 1)
 							{
@@ -348,7 +348,7 @@ public class Example3DObjects : MonoBehaviour
 								Load();
 							}
 						}
-						else if ((value0 == 7))
+						else if (slot == 7)
 						{
 							if (PlayerPrefs.GetInt("Level7") == 1)
 							{
@@ -356,7 +356,7 @@ public class Example3DObjects : MonoBehaviour
 								Load();
 							}
 						}
-						else if ((value0 == 8))
+						else if (slot == 8)
 						{
 							if (PlayerPrefs.GetInt("Level8") == 1)
 							{
@@ -376,7 +376,7 @@ public class Example3DObjects : MonoBehaviour
 							Application.LoadLevel(Application.loadedLevel+1);
 						}
 
-						else if ((value == 1))
+						else if (value == 1)
 						{
 							PlayerPrefs.SetString("CarName", "SLR");
 							Pricetxt.text = "2500";
@@ -388,7 +388,7 @@ public class Example3DObjects : MonoBehaviour
 							}
 						}
 						
-						else if ((value == 2))
+						else if (value == 2)
 						{
 							PlayerPrefs.SetString("CarName", "Hummer");
 							Pricetxt.text = "3500";
@@ -409,19 +409,19 @@ public class Example3DObjects : MonoBehaviour
 			// Object i sits (i - smoothValue) slots from minXPos, each slot xDist/maxValue wide.
 			// With the defaults and 3 objects a slot is 57.5, so at smoothValue 1 object 1 sits at
 			// 0 and object 2 at 57.5.
-			var position = minXPos + (i * (xDist * swipeSmoothFactor)) - ((swipeCtrl.smoothValue * swipeSmoothFactor)*xDist);
+			var xPos = minXPos + (i * (xDist * swipeSmoothFactor)) - ((swipeCtrl.smoothValue * swipeSmoothFactor)*xDist);
 			
-			var vector = obj[i].position;
-			vector.x = position;
-			obj[i].position = vector;
+			var position = obj[i].position;
+			position.x = xPos;
+			obj[i].position = position;
 
 			// Height is 5 for the centred object and falls linearly to 0 one slot away. At
 			// smoothValue 0.5, objects 0 and 1 both sit at 2.5.
-			var num = 5 * (1 - Mathf.Clamp(Mathf.Abs(i - swipeCtrl.smoothValue), 0, 1));
+			var height = 5 * (1 - Mathf.Clamp(Mathf.Abs(i - swipeCtrl.smoothValue), 0, 1));
 
-			var vector2 = obj[i].position;
-			vector2.y = num;
-			obj[i].position = vector2;
+			position = obj[i].position;
+			position.y = height;
+			obj[i].position = position;
 		}
 	}
 

@@ -20,7 +20,7 @@ public class LevelSelection : MonoBehaviour {
 		if (PlayerPrefs.GetInt("Loading")==1) {
 			Debug.Log("Loading");
 			PlayerPrefs.SetInt ("Loading", 0);
-				if ((Application.loadedLevelName == "LevelSelection")) {
+				if (Application.loadedLevelName == "LevelSelection") {
 						StartCoroutine (Load ());
 				}
 		}
