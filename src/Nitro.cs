@@ -7,7 +7,7 @@ public class Nitro : MonoBehaviour{
 	public GameObject rnitro;
 	
 	public bool NitroBoost;
-	 bool engine;
+	 bool nosButtonHeld;
 
 	float NosPoints= 100.0f;
 	float MaxNosPoints=100.0f; 
@@ -38,17 +38,17 @@ public class Nitro : MonoBehaviour{
 		}
 		
 		void Update(){
-		foreach (var T in Input.touches) {
-						// Each touch overwrites engine, so only the last touch counts, and it must
+		foreach (var touch in Input.touches) {
+						// Each touch overwrites nosButtonHeld, so only the last touch counts, and it must
 						// be stationary on the button.
-						if (T.phase == TouchPhase.Stationary && BtnNOS.HitTest (T.position)) {
-								engine = true;
+						if (touch.phase == TouchPhase.Stationary && BtnNOS.HitTest (touch.position)) {
+								nosButtonHeld = true;
 					NOSIndicate=false;
 						} else
-								engine = false;
+								nosButtonHeld = false;
 		}
 		// Boost needs at least one point in the gauge.
-		if ((Input.GetKey(KeyCode.LeftShift) || engine == true) && NosPoints>=1)
+		if ((Input.GetKey(KeyCode.LeftShift) || nosButtonHeld == true) && NosPoints>=1)
        
 		{
 			// This keeps the loop from restarting every frame while boost is held.
@@ -59,7 +59,7 @@ public class Nitro : MonoBehaviour{
 			}
 			NitroBoost=true;
 		}
-		else if(Input.GetKeyUp(KeyCode.LeftShift)||NosPoints<= 1 ||engine==false){
+		else if(Input.GetKeyUp(KeyCode.LeftShift)||NosPoints<= 1 ||nosButtonHeld==false){
 			NitroBoost=false;
 			audio.Stop();
 			}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class ScreenCapture : MonoBehaviour {
-	int i;
+	int shotNumber;
 	// Use this for initialization
 	void Start () {
 	
@@ -12,8 +12,8 @@ public class ScreenCapture : MonoBehaviour {
 	{		
 		
 		 if (Input.GetKey (KeyCode.A)) {
-			i=i+1;
-			Application.CaptureScreenshot("ScreenShot"+i+".png");
+			shotNumber=shotNumber+1;
+			Application.CaptureScreenshot("ScreenShot"+shotNumber+".png");
 			
 		}
 	}

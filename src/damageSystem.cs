@@ -43,9 +43,9 @@ void Start () {
 		// The menu waits 3 s after the crash so the explosion plays. The timer resets while the
 		// run is live.
 		if(GameOver==true){timer=timer-Time.deltaTime;}else timer=3.0f;
-		foreach (var T in Input.touches) {
+		foreach (var touch in Input.touches) {
 			// Only a touch that begins on the pause texture pauses.
-			if (T.phase == TouchPhase.Began  && PauseT.HitTest(T.position)) 
+			if (touch.phase == TouchPhase.Began  && PauseT.HitTest(touch.position)) 
 			{Pause=true;}
 		}
 
