@@ -73,11 +73,11 @@ public class Nitro : MonoBehaviour{
 		{
 			applyForce=true;
 			// Drain is per second: at 30, a full gauge of 100 empties in about 3.3 s.
-			NosPoints = Mathf.Clamp((NosPoints - (nosUseRate * Time.deltaTime)),0.0f,100.0f);
+			NosPoints = Mathf.Clamp((NosPoints - (nosUseRate * Time.deltaTime)),0.0f,MaxNosPoints);
 			lnitro.renderer.enabled=true;
 			rnitro.renderer.enabled=true;
 		}
-		if(Camera.main!=null && (NitroBoost==true && Camera.main.fieldOfView== 60.0f))
+		if(Camera.main!=null && (NitroBoost==true && Camera.main.fieldOfView== normal))
 		{
 
 		}
@@ -103,7 +103,7 @@ public class Nitro : MonoBehaviour{
 		GUI.DrawTexture(new Rect(Screen.width*0.05f,Screen.height*0.4f,Screen.width*0.015f,Screen.height*0.2f),NOSBG);
 		// The negative height draws the bar upward from 60% of screen height, filling it at 100
 		// points.
-		GUI.DrawTexture(new Rect(Screen.width*0.051f,Screen.height*0.6f,Screen.width*0.013f,(Screen.height*0.198f)*(-NosPoints/100.0f)),NOSFuel);
+		GUI.DrawTexture(new Rect(Screen.width*0.051f,Screen.height*0.6f,Screen.width*0.013f,(Screen.height*0.198f)*(-NosPoints/MaxNosPoints)),NOSFuel);
 		if (Event.current.type == EventType.Repaint)
 			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 		alpha = Mathf.Clamp01(alpha);
