@@ -191,43 +191,39 @@ void Start () {
 			rigidBodyFL = FL.AddComponent<Rigidbody>();
 			if (rigidBodyFL != null)
 				rigidBodyFL.mass = 500;
-			BoxCollider colliderFL=FL.AddComponent<BoxCollider>();
+			FL.AddComponent<BoxCollider>();
 			Rigidbody rigidBodyFR;
 			rigidBodyFR = FR.AddComponent<Rigidbody>();
 
 			if (rigidBodyFR != null)
 				rigidBodyFR.mass = 500;
-			BoxCollider colliderFR=FR.AddComponent<BoxCollider>();
+			FR.AddComponent<BoxCollider>();
 			Rigidbody rigidBodyRL;
 			rigidBodyRL = RL.AddComponent<Rigidbody>();
 			if (rigidBodyRL != null)
 				rigidBodyRL.mass = 500;
-			BoxCollider colliderRL=RL.AddComponent<BoxCollider>();
+			RL.AddComponent<BoxCollider>();
 			Rigidbody rigidBodyRR;
 			rigidBodyRR = RR.AddComponent<Rigidbody>();
 
 			if (rigidBodyRR != null)
 				rigidBodyRR.mass = 500;
-			BoxCollider colliderRR=RR.AddComponent<BoxCollider>();
+			RR.AddComponent<BoxCollider>();
 
-			Rigidbody rigidBodyBody;
 			// The body keeps the default mass, while each wheel gets 500.
-			rigidBodyBody = Body.AddComponent<Rigidbody>();
+			Body.AddComponent<Rigidbody>();
 
 
-			BoxCollider colliderBody=Body.AddComponent<BoxCollider>();
+			Body.AddComponent<BoxCollider>();
 
 			// Instantiate a detonator
 			Detonator Dscript = currentDetonator.GetComponent<Detonator>();
 			float spawnOffset = Dscript.size / 3.0f;
 			ContactPoint contact = new ContactPoint();
-			try {
-				// With no contact array, contact stays default and the explosion spawns at the
-				// world origin.
-				if(box.contacts != null){
-					contact = box.contacts[0];
-				}
-			} finally{
+			// With no contact array, contact stays default and the explosion spawns at the
+			// world origin.
+			if(box.contacts != null){
+				contact = box.contacts[0];
 			}
 			
 			Vector3 pos = contact.point;
